@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CenterOfMass : MonoBehaviour
+{
+    public GameObject centerOfMassObj;
+
+    void Start ()
+    {
+        GetComponent<Rigidbody2D> ().centerOfMass = centerOfMassObj.transform.position;
+    }
+	
+    // Update is called once per frame
+    void Update ()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InGameUI : MonoBehaviour
+{
+    public void BackToMain()
+    {
+		Application.LoadLevel ("MainMenu");
+    }
+}

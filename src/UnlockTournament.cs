@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class UnlockTournament : MonoBehaviour {
+    [SerializeField]
+    private GameObject[] LeagueIDs;
+
+    // Start is called before the first frame update
+    void Start() {
+        Unlock();
+    }
+
+    void Unlock() {
+        int lastleagueunlocked = PlayerPrefs.GetInt("UnlockedLeague");
+        for (int i = 0; i <= lastleagueunlocked; i++) {
+            LeagueIDs[i].GetComponent<Button>().interactable = true;
+            Color imageColor = LeagueIDs[i].GetComponent<Image>().color;
+            imageColor = Color.white;
+            LeagueIDs[i].GetComponent<Image>().color = imageColor;
+        }
+        for (int i = lastleagueunlocked + 1; i < LeagueIDs.Length; i++) {
+            LeagueIDs[i].GetComponent<Button>().interactable = false;
+            Color imageColor = LeagueIDs[i].GetComponent<Image>().color;
+            imageColor = Color.gray;
+            LeagueIDs[i].GetComponent<Image>().color = imageColor;
+        }
+    }
+}
