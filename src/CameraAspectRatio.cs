@@ -18,7 +18,7 @@ public class CameraAspectRatio : MonoBehaviour
         float windowAspect = (float)Screen.width / (float)Screen.height;
 
         // Calculate the target aspect ratio for our current screen
-        float scaleWidth = targetAspect / windowAspect;
+        float scaleWidth = windowAspect / targetAspect;
 
         // Grab the device's camera component
         Camera deviceCamera = GetComponent<Camera> ();

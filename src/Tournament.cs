@@ -67,7 +67,7 @@ public class Tournament : MonoBehaviour {
 
     public void RandomTeamSelect() {
         string playerTeam = PlayerPrefs.GetString("PlayerTeam");
-        SetPlayerTeam(playerTeam);
+        SetPlayerTeam(Constants.GetTeamFlag(playerTeam));
         if (teams.Count != 0) {
             int index = UnityEngine.Random.Range(0, teams.Count);
             string vsTeam = teams[index];

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AudioManager : MonoBehaviour
+{
+    public AudioSource goalSound;
+
+    public void PlayGoalSound()
+    {
+        goalSound.Play();
+    }
+}
