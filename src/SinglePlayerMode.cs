@@ -36,4 +36,13 @@ public class SinglePlayerMode : MonoBehaviour
             }
         }
     }
+
+    public void PlaySinglePlayerMode()
+    {
+        PlayerPrefsX.SetBool("challenge_mode", false);
+        PlayerPrefs.SetInt("Player", 1);
+        PlayerPrefsX.SetBool("Tournament", false);
+        PlayerPrefsX.SetBool("Playing", false);
+        Application.LoadLevel("MainGame");
+    }
 }

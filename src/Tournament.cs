@@ -48,6 +48,7 @@ public class Tournament : MonoBehaviour {
             if (Constants.GetTeamName(flag.name) == Constants.GetTeamName(playerTeam))
             {
                 PlayerPrefs.SetString("PlayerTeam", Constants.GetTeamName(flag.name));
+                PlayerPrefsX.SetBool("single_player_mode", false);
             }
             else
             {
