@@ -13,6 +13,7 @@ public static class Program
     {
         Scenes.Register();
         Start();
+        Console.WriteLine("-- scene " + Scenes.Names[Application.loadedLevel]);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             Command(line);
