@@ -6,7 +6,7 @@ public class CenterOfMass : MonoBehaviour
 
     void Start ()
     {
-        GetComponent<Rigidbody2D> ().centerOfMass = centerOfMassObj.transform.position;
+        GetComponent<Rigidbody2D> ().centerOfMass = transform.InverseTransformPoint(centerOfMassObj.transform.position);
     }
 	
     // Update is called once per frame

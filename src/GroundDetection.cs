@@ -26,7 +26,7 @@ public class GroundDetection : MonoBehaviour
 
     void OnCollisionExit2D (Collision2D col)
     {
-        if (col.collider.tag == "Land")
+        if (col.collider.tag == "Land" || col.collider.tag == "Player")
         {
             firstTouchGroundDone = true;
             isGrounded = false;

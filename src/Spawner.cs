@@ -59,7 +59,7 @@ public class Spawner : MonoBehaviour {
     public Sprite usaFlag;
 
     private bool playWithAI;
-    private int totalTeam = 18;
+    private int totalTeam = 19;
 
     void Awake() { 
         ballAll = Resources.LoadAll<GameObject>("BallPrefabs");
@@ -200,10 +200,10 @@ public class Spawner : MonoBehaviour {
             teamL = getTeam("team_turkey", leftFlag);
         }
         if (index == 1) {
-            teamL = getTeam("team_mexico", leftFlag);
+            teamL = getTeam("team_nigeria", leftFlag);
         }
         if (index == 2) {
-            teamL = getTeam("team_italy", leftFlag);
+            teamL = getTeam("team_argentina", leftFlag);
         }
         if (index == 3) {
             teamL = getTeam("team_brazil", leftFlag);
@@ -250,17 +250,20 @@ public class Spawner : MonoBehaviour {
         if (index == 17) {
             teamL = getTeam("team_usa", leftFlag);
         }
+        if (index == 18) {
+            teamL = getTeam("team_natherland", leftFlag);
+        }
             
-        teamL = getTeam(PlayerPrefs.GetString("singel_player_team"), leftFlag);
+        teamL = getTeam(PlayerPrefs.GetString("singel_player_team"), leftFlag) ?? teamL;
 
         if (index2 == 0) {
             teamR = getTeam("team_turkey", rightFlag);
         }
         if (index2 == 1) {
-            teamR = getTeam("team_mexico", rightFlag);
+            teamR = getTeam("team_nigeria", rightFlag);
         }
         if (index2 == 2) {
-            teamR = getTeam("team_italy", rightFlag);
+            teamR = getTeam("team_argentina", rightFlag);
         }
         if (index2 == 3) {
             teamR = getTeam("team_brazil", rightFlag);
@@ -306,6 +309,9 @@ public class Spawner : MonoBehaviour {
         }
         if (index2 == 17) {
             teamR = getTeam("team_usa", rightFlag);
+        }
+        if (index2 == 18) {
+            teamR = getTeam("team_natherland", rightFlag);
         }
 
         TeamPlayerSpawn();

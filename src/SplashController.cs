@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class SplashController : MonoBehaviour {
     public float delayTime;
 
-    void Start() { SceneManager.LoadScene("MainMenu"); }
+    void Start() { LoadNextScene(); }
 
     void LoadNextScene() { StartCoroutine(WaitForVisibilityTime()); }
 

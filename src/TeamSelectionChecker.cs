@@ -157,6 +157,10 @@ public class TeamSelectionChecker : MonoBehaviour {
             defenderImage.sprite = usa[0];
             strikerImage.sprite = usa[1];
         }
+        else if (teamName == "Ninja") {
+            defenderImage.sprite = ninja[0];
+            strikerImage.sprite = ninja[1];
+        }
         else {
             defenderImage.gameObject.SetActive(false);
             strikerImage.gameObject.SetActive(false);

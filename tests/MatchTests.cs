@@ -37,7 +37,6 @@ public class MatchTests
     {
         Play.Start();
         PlayerPrefs.SetInt("Player", 2);
-        PlayerPrefs.SetString("singel_player_team", "team_brazil");
         SceneManager.LoadScene("MainGame");
         EngineHost.Run(0.1f);
         Assert.False(Play.Get<PlayerController>("rGK").AI);
@@ -218,7 +217,7 @@ public class MatchTests
     {
         Play.Start();
         Play.QuickMatch("Brazil");
-        Assert.Equal(new Vector2(-7, -0.5f), Play.Get<Rigidbody2D>("lGK").centerOfMass);
+        Assert.Equal(new Vector2(0, -0.5f), Play.Get<Rigidbody2D>("lGK").centerOfMass);
         GroundDetection ground = Play.Get<GroundDetection>("lGK");
         Play.Do("collide lGK Land", "wait 1");
         Assert.True(ground.isGrounded);

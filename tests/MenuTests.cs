@@ -12,6 +12,17 @@ public class MenuTests
         Play.Start();
         Assert.Equal(1, Application.loadedLevel);
         Assert.NotNull(Play.Get<TeamSelectionChecker>("TeamSelection"));
+
+        // The splash stays for its delay
+        EngineHost.Reset();
+        Scenes.Register();
+        SceneManager.LoadScene("Splash");
+        EngineHost.Frame();
+        Play.Get<SplashController>("SplashController").delayTime = 2;
+        EngineHost.Run(1);
+        Assert.Equal(0, Application.loadedLevel);
+        EngineHost.Run(1.1f);
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
@@ -88,6 +99,8 @@ public class MenuTests
         Assert.False(Highlighted("Spain"));
         Assert.Equal("Brazil defender", Play.Get<Image>("DefenderImage").sprite.name);
         Assert.Equal("Brazil striker", Play.Get<Image>("StrikerImage").sprite.name);
+        Play.Do("click SinglePlayerMode SetPlayerTeam Ninja", "click TeamSelection CheckTeamSelection");
+        Assert.Equal("Ninja striker", Play.Get<Image>("StrikerImage").sprite.name);
 
         Play.Do("click Tournament SetPlayerTeam Spain", "click TeamSelection CheckTeamSelection");
         Assert.True(Highlighted("Spain"));
