@@ -381,19 +381,19 @@ public class GameController : MonoBehaviour
 	{
 		if (ChallengeMode == global::ChallengeMode.ChallengeState.TURKEY_WAR)
 		{
-			return 6;
+			return Constants.TURKEY_WAR_GOALS_TOTAL;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.USA_FIGHT)
 		{
-			return 6;
+			return Constants.USA_FIGHT_GOALS_TOTAL;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.RIO_JANEIRO)
 		{
-			return 6;
+			return Constants.RIO_JANEIRO_GOALS_TOTAL;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.BOXING_MATCH)
 		{
-			return 1;
+			return Constants.BOXING_MATCH_GOALS_TOTAL;
 		}
 		return 0;
 	}
@@ -402,19 +402,19 @@ public class GameController : MonoBehaviour
 	{
 		if (ChallengeMode == global::ChallengeMode.ChallengeState.TURKEY_WAR)
 		{
-			return 120.0f;
+			return Constants.TURKEY_WAR_TIME_LIMIT;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.USA_FIGHT)
 		{
-			return 90.0f;
+			return Constants.USA_FIGHT_TIME_LIMIT;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.RIO_JANEIRO)
 		{
-			return 60.0f;
+			return Constants.RIO_JANEIRO_TIME_LIMIT;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.BOXING_MATCH)
 		{
-			return 30.0f;
+			return Constants.BOXING_MATCH_TIME_LIMIT;
 		}
 		return 0;
 	}
@@ -423,19 +423,19 @@ public class GameController : MonoBehaviour
 	{
 		if (ChallengeMode == global::ChallengeMode.ChallengeState.TURKEY_WAR)
 		{
-			return 4;
+			return Constants.TURKEY_WAR_GOALS_PER_SESSION;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.USA_FIGHT)
 		{
-			return 3;
+			return Constants.USA_FIGHT_GOALS_PER_SESSION;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.RIO_JANEIRO)
 		{
-			return 2;
+			return Constants.RIO_JANEIRO_GOALS_PER_SESSION;
 		}
 		else if (ChallengeMode == global::ChallengeMode.ChallengeState.BOXING_MATCH)
 		{
-			return 1;
+			return Constants.BOXING_MATCH_GOALS_PER_SESSION;
 		}
 		return 0;
 	}

@@ -24,7 +24,7 @@ public class InventoryManager : MonoBehaviour
 		if (!PlayerPrefs.HasKey ("first_game"))
 		{
 			// grant starting coins for the first challenge
-			AddPlayerBalance (150);
+			AddPlayerBalance (Constants.TURKEY_WAR_FEE);
 			PlayerPrefsX.SetBool ("first_game", true);
 		}
 		DontDestroyOnLoad (gameObject);
@@ -97,10 +97,10 @@ public class InventoryManager : MonoBehaviour
 			PlayerPrefsX.SetBool ("player_unlock_kungfu", true);
 			return true;
 		}
-		if (GetPlayerBalance () >= 1500)
+		if (GetPlayerBalance () >= Constants.PLAYER_UNLOCK_KUNGFU_FEE)
 		{
 			PlayerPrefsX.SetBool ("player_unlock_kungfu", true);
-			RemovePlayerBalance (1500);
+			RemovePlayerBalance (Constants.PLAYER_UNLOCK_KUNGFU_FEE);
 			return true;
 		}
 		Debug.LogError ("Error: Unable to unlock kung fu team. Insufficient balance!");

@@ -105,7 +105,7 @@ public class ScoreManager : MonoBehaviour
             {
                 if (PlayerPrefsX.GetBool("single_player_mode"))
                 {
-                    InventoryManager.Instance.AddPlayerBalance(10 * leftTeamScore);
+                    InventoryManager.Instance.AddPlayerBalance(Constants.SINGLE_PLAYER_REWARD_PER_GOAL * leftTeamScore);
                 }
                 gc.GameOver(Team.left);
             }
@@ -115,7 +115,7 @@ public class ScoreManager : MonoBehaviour
 
                 if (PlayerPrefsX.GetBool("single_player_mode"))
                 {
-                    InventoryManager.Instance.AddPlayerBalance(10 * leftTeamScore);
+                    InventoryManager.Instance.AddPlayerBalance(Constants.SINGLE_PLAYER_REWARD_PER_GOAL * leftTeamScore);
                 }
                 gc.GameOver(Team.right);
             }
