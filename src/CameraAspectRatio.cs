@@ -15,7 +15,7 @@ public class CameraAspectRatio : MonoBehaviour
         targetAspect = targetAspectWidth / targetAspectHeight;
 
         // Get our screen's current aspect ratio
-        float windowAspect = (float)Screen.width / (float)Screen.height;
+        float windowAspect = (float)Screen.width / Screen.height;
 
         // Calculate the target aspect ratio for our current screen
         float scaleWidth = windowAspect / targetAspect;

@@ -13,21 +13,15 @@ public class CheckValidation : MonoBehaviour
         if (PlayerPrefs.GetString("PlayerTeam") == string.Empty) {
             if (!PlayerPrefsX.GetBool("single_player_mode")) {
                 GetComponent<Button>().interactable = false;
-                Color imageColor = GetComponent<Image>().color;
-                imageColor = Color.gray;
-                GetComponent<Image>().color = imageColor;
+                GetComponent<Image>().color = Color.gray;
             }
             else {
                 GetComponent<Button>().interactable = true;
-                Color imageColor = GetComponent<Image>().color;
-                imageColor = Color.white;
-                GetComponent<Image>().color = imageColor;
+                GetComponent<Image>().color = Color.white;
             }
         } else {
             GetComponent<Button>().interactable = true;
-            Color imageColor = GetComponent<Image>().color;
-            imageColor = Color.white;
-            GetComponent<Image>().color = imageColor;
+            GetComponent<Image>().color = Color.white;
         }
     }
 }

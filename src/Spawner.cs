@@ -152,12 +152,12 @@ public class Spawner : MonoBehaviour {
         // For SpawnPointSetUp -- ----- ----- ------
         foreach (GameObject player in teamL) {
             if (player.tag == "lGK") {
-                GameObject go = (GameObject)Instantiate(player, spawnPointLeftGK.position, Quaternion.identity);
+                GameObject go = Instantiate(player, spawnPointLeftGK.position, Quaternion.identity);
                 go.GetComponent<PlayerController>().AI = false;
             }
                 
             if (player.tag == "lStriker") {
-                GameObject go = (GameObject)Instantiate(player, spawnPointLeftStriker.position, Quaternion.identity);
+                GameObject go = Instantiate(player, spawnPointLeftStriker.position, Quaternion.identity);
                 go.GetComponent<PlayerController>().AI = false;
             }
                 
@@ -165,12 +165,12 @@ public class Spawner : MonoBehaviour {
 
         foreach (GameObject player in teamR) {
             if (player.tag == "rGK") {
-                GameObject go = (GameObject)Instantiate(player, spawnPointRightGK.position, Quaternion.identity);
+                GameObject go = Instantiate(player, spawnPointRightGK.position, Quaternion.identity);
                 go.GetComponent<PlayerController>().AI = playWithAI;
             }
                 
             if (player.tag == "rStriker") {
-                GameObject go = (GameObject)Instantiate(player, spawnPointRightStriker.position, Quaternion.identity);
+                GameObject go = Instantiate(player, spawnPointRightStriker.position, Quaternion.identity);
                 go.GetComponent<PlayerController>().AI = playWithAI;
             }
         }
@@ -182,7 +182,7 @@ public class Spawner : MonoBehaviour {
         int spawnPoint = Random.Range(0, spawnPointsBall.Length);
         int elementBall = Random.Range(0, ballAll.Length);
 
-        selectedBall = (GameObject)Instantiate(ballAll[elementBall],
+        selectedBall = Instantiate(ballAll[elementBall],
                 spawnPointsBall[spawnPoint].position, Quaternion.identity);
     }
 

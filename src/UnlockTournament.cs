@@ -15,15 +15,11 @@ public class UnlockTournament : MonoBehaviour {
         int lastleagueunlocked = PlayerPrefs.GetInt("UnlockedLeague");
         for (int i = 0; i <= lastleagueunlocked; i++) {
             LeagueIDs[i].GetComponent<Button>().interactable = true;
-            Color imageColor = LeagueIDs[i].GetComponent<Image>().color;
-            imageColor = Color.white;
-            LeagueIDs[i].GetComponent<Image>().color = imageColor;
+            LeagueIDs[i].GetComponent<Image>().color = Color.white;
         }
         for (int i = lastleagueunlocked + 1; i < LeagueIDs.Length; i++) {
             LeagueIDs[i].GetComponent<Button>().interactable = false;
-            Color imageColor = LeagueIDs[i].GetComponent<Image>().color;
-            imageColor = Color.gray;
-            LeagueIDs[i].GetComponent<Image>().color = imageColor;
+            LeagueIDs[i].GetComponent<Image>().color = Color.gray;
         }
     }
 }
